@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Windows.Browser;
 using System.Xml.Linq;
 using CRM2011UserSettings;
 using Xunit;
@@ -67,6 +68,21 @@ namespace CRM2011UserSettings.Tests
             Assert.Equal("http://crm/org/XRMServices/2011/Organization.svc/web", SilverlightUtility.CombineUrl(new Uri("http://crm/org/"), service.Substring(1)).AbsoluteUri);
             Assert.Equal("http://crm/org/XRMServices/2011/Organization.svc/web", SilverlightUtility.CombineUrl(new Uri("http://crm/org"), service.Substring(1)).AbsoluteUri);
             Assert.Equal("http://crm/org", SilverlightUtility.CombineUrl(new Uri("http://crm/org"), "").OriginalString);
+        }
+
+        [Fact]
+        public void ServerBaseUrlFallsBackToTheGlobalContextAndDropsATrailingSlash()
+        {
+            ScriptObject context = new ScriptObject();
+            context.SetProperty("getServerUrl", new Func<string>(() => "http://crm/org/"));
+            HtmlPage.Window.SetProperty("Xrm", null);
+            HtmlPage.Window.SetProperty("GetGlobalContext", new Func<ScriptObject>(() => context));
+
+            Assert.Equal("http://crm/org", SilverlightUtility.GetServerBaseUrl().OriginalString);
+
+            HtmlPage.Window.SetProperty("GetGlobalContext", null);
+            Assert.Equal("Property \"Xrm\" is null and the Global Context is not available.",
+                Assert.Throws<InvalidOperationException>(() => SilverlightUtility.GetServerBaseUrl()).Message);
         }
     }
 }
