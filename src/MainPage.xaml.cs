@@ -361,7 +361,8 @@ namespace CRM2011UserSettings
             {
                 foreach (User row in FilteredUserList)
                 {
-                    UserList.Add(row);
+                    if (!(UserList.Contains(row)))
+                        UserList.Add(row);
                     chkBox = dataGrid1.Columns[0].GetCellContent(row) as CheckBox;
                     if (chkBox != null)
                         chkBox.IsChecked = true;

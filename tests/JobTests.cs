@@ -99,6 +99,15 @@ namespace CRM2011UserSettings.Tests
         }
 
         [Fact]
+        public void AUserUntickedAfterTheHeaderTickedAllIsNotSaved()
+        {
+            Run("tick 1", "tick all", "tick 1", "choose cmbRecordsPerPage 250", "click btnSave");
+
+            Assert.Equal((object)50, organization.Find("usersettings", alan)["paginglimit"]);
+            Assert.Equal((object)250, organization.Find("usersettings", nancy)["paginglimit"]);
+        }
+
+        [Fact]
         public void APaneListsItsTabsAndWorkplaceOnlyThoseOfItsOwnGroups()
         {
             string[][] pages = Run("choose cmbAreas Workplace", "choose cmbAreas Sales");
