@@ -149,29 +149,30 @@ namespace CRM2011UserSettings
 
                     foreach (Entity userdata in businessEntityCollection.Entities)
                     {
-                       sTZN = getTimeZone(userdata.GetAttributeValue<AliasedValue>("settings.timezonecode").Value.ToString());
+                       sTZN = getTimeZone(userdata.GetAttributeValue<AliasedValue>("settings.timezonecode")?.Value.ToString());
                         OriginalUserList.Add(new User(userdata.GetAttributeValue<Guid>("systemuserid").ToString(),
                                                     userdata.GetAttributeValue<string>("fullname"),
                                                     userdata.GetAttributeValue<EntityReference>("businessunitid").Name,
-                                                    userdata.GetAttributeValue<AliasedValue>("settings.homepagearea").Value.ToString(),
-                                                    userdata.GetAttributeValue<AliasedValue>("settings.homepagesubarea").Value.ToString(),
-                                                    userdata.GetAttributeValue<AliasedValue>("settings.paginglimit").Value.ToString(),
+                                                    userdata.GetAttributeValue<AliasedValue>("settings.homepagearea")?.Value.ToString(),
+                                                    userdata.GetAttributeValue<AliasedValue>("settings.homepagesubarea")?.Value.ToString(),
+                                                    userdata.GetAttributeValue<AliasedValue>("settings.paginglimit")?.Value.ToString(),
                                                     sTZN,
-                                                    userdata.GetAttributeValue<AliasedValue>("settings.defaultcalendarview").Value.ToString(),
-                                                    userdata.GetAttributeValue<AliasedValue>("settings.workdaystarttime").Value.ToString(),
-                                                    userdata.GetAttributeValue<AliasedValue>("settings.workdaystoptime").Value.ToString(),
-                                                    userdata.FormattedValues.GetItem("settings.issendasallowed").ToString(),
-                                                    userdata.FormattedValues.GetItem("settings.incomingemailfilteringmethod").ToString(),
-                                                    userdata.FormattedValues.GetItem("settings.autocreatecontactonpromote").ToString(),
-                                                    userdata.FormattedValues.GetItem("settings.advancedfindstartupmode").ToString(),
-                                                    userdata.FormattedValues.GetItem("settings.getstartedpanecontentenabled").ToString(),
-                                                    userdata.FormattedValues.GetItem("settings.reportscripterrors").ToString()
+                                                    userdata.GetAttributeValue<AliasedValue>("settings.defaultcalendarview")?.Value.ToString(),
+                                                    userdata.GetAttributeValue<AliasedValue>("settings.workdaystarttime")?.Value.ToString(),
+                                                    userdata.GetAttributeValue<AliasedValue>("settings.workdaystoptime")?.Value.ToString(),
+                                                    userdata.FormattedValues.GetItem("settings.issendasallowed")?.ToString(),
+                                                    userdata.FormattedValues.GetItem("settings.incomingemailfilteringmethod")?.ToString(),
+                                                    userdata.FormattedValues.GetItem("settings.autocreatecontactonpromote")?.ToString(),
+                                                    userdata.FormattedValues.GetItem("settings.advancedfindstartupmode")?.ToString(),
+                                                    userdata.FormattedValues.GetItem("settings.getstartedpanecontentenabled")?.ToString(),
+                                                    userdata.FormattedValues.GetItem("settings.reportscripterrors")?.ToString()
                             ));
                     }
                     FilterUserGrid();
                 }
                 catch (Exception ex)
                 {
+                    textBlock1.Text = ex.Message.ToString();
                 }
 
             });
@@ -440,7 +441,7 @@ namespace CRM2011UserSettings
             {
                 string rt="";
                 var chunks = from tzs in timezones
-                             where tzs.Code.Contains(sTZ)
+                             where tzs.Code == sTZ
                              select tzs;
                 foreach (var result in chunks)
                 {
@@ -674,6 +675,7 @@ namespace CRM2011UserSettings
                 }
                 catch (Exception ex)
                 {
+                    textBlock1.Text = ex.Message.ToString();
                 }
 
             });

@@ -70,6 +70,10 @@ namespace CRM2011UserSettings.Tests
         [Fact]
         public void UsersWithSettingsAreListedByFullNameWithTheirBusinessUnit()
         {
+            // settings that were never set come back without a value
+            organization.Find("usersettings", chris).Attributes.SetItem("homepagearea", null);
+            organization.Find("usersettings", chris).Attributes.SetItem("issendasallowed", null);
+
             string[] page = Run().Single();
 
             Assert.Equal(new[] { "  [ ] Alan Steiner | Sales", "  [ ] Chris Gray | Services", "  [ ] Nancy Anderson | Sales", "  [ ] Patrick Sands | Contoso" }, Rows(page));
@@ -144,6 +148,17 @@ namespace CRM2011UserSettings.Tests
             Assert.IsType<OptionSetValue>(settings["incomingemailfilteringmethod"]);
             Assert.IsType<OptionSetValue>(settings["reportscripterrors"]);
             Assert.Equal(chrisBefore, Settings(organization.Find("usersettings", chris)));
+        }
+
+        [Fact]
+        public void AnUpdateThatFailsShowsItsErrorAndNotThatTheUsersWereUpdated()
+        {
+            organization.Find("usersettings", nancy).Id = Guid.NewGuid();
+
+            string[][] pages = Run("tick 1", "tick 3", "choose cmbRecordsPerPage 250", "click btnSave");
+
+            Assert.Contains("textBlock1: usersettings With Id = " + nancy + " Does Not Exist", pages.Last());
+            Assert.Equal((object)250, organization.Find("usersettings", alan)["paginglimit"]);
         }
 
         [Fact]
