@@ -80,6 +80,7 @@ namespace CRM2011UserSettings
                 }
                 catch (Exception ex)
                 {
+                    textBlock1.Text = ex.Message.ToString();
                 }
 
             });
@@ -349,6 +350,7 @@ namespace CRM2011UserSettings
         private void dataGrid1_LoadingRow(object sender, DataGridRowEventArgs e)
         {
             CheckBox chkBox = dataGrid1.Columns[0].GetCellContent(e.Row) as CheckBox;
+            chkBox.Click -= new RoutedEventHandler(chkUser_Click);
             chkBox.Click += new RoutedEventHandler(chkUser_Click);
             User row = chkBox.DataContext as User;
             chkBox.IsChecked = UserList.Contains(row);
