@@ -153,6 +153,7 @@ namespace CRM2011UserSettings.Tests
         [Fact]
         public void AnUpdateThatFailsShowsItsErrorAndNotThatTheUsersWereUpdated()
         {
+            // Nancy is listed through her systemuserid, but Save finds no settings under her id
             organization.Find("usersettings", nancy).Id = Guid.NewGuid();
 
             string[][] pages = Run("tick 1", "tick 3", "choose cmbRecordsPerPage 250", "click btnSave");
