@@ -9,7 +9,6 @@ using CRM2011UserSettings;
 using System.Windows.Markup;
 using System.Collections.ObjectModel;
 using System.Xml.Linq;
-using System.Text;
 
 namespace CRM2011UserSettings
 {
@@ -63,8 +62,6 @@ namespace CRM2011UserSettings
                 {
                     var response = (result.AsyncState as IOrganizationService).EndExecute(result);
                     var businessEntityCollection = (EntityCollection)response["EntityCollection"];
-                    StringBuilder sb = new StringBuilder();
-
                     Entity entity = null;
                     if (businessEntityCollection != null && businessEntityCollection.Entities.Count > 0)
                         entity = businessEntityCollection.Entities[0];
@@ -75,7 +72,6 @@ namespace CRM2011UserSettings
                     cmbAreas.DisplayMemberPath = "Description";
                     cmbAreas.SelectedValuePath = "Id";
                     cmbAreas.SelectedIndex = 0;
-                    cmbAreas.ItemsSource = areas;
 
                 }
                 catch (Exception ex)
@@ -665,7 +661,7 @@ namespace CRM2011UserSettings
             {
                 try
                 {
-                    var response = (result.AsyncState as IOrganizationService).EndExecute(result);
+                    (result.AsyncState as IOrganizationService).EndExecute(result);
                     iCounter += 1;
                     if (iCounter == UserList.Count)
                     {

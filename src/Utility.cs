@@ -541,7 +541,6 @@ namespace CRM2011UserSettings
             DefaultArea = sDA;
             DefaultTab = sDT;
             RecordsPerPage = Convert.ToInt16(sRPP);
-            TimeZones STimeZones = new TimeZones();
 
             TimeZone = iTZ;   
            
