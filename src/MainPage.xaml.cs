@@ -76,7 +76,7 @@ namespace CRM2011UserSettings
                 }
                 catch (Exception ex)
                 {
-                    textBlock1.Text = ex.Message.ToString();
+                    textBlock1.Text = ex.Message;
                 }
 
             });
@@ -157,19 +157,19 @@ namespace CRM2011UserSettings
                                                     userdata.GetAttributeValue<AliasedValue>("settings.defaultcalendarview")?.Value.ToString(),
                                                     userdata.GetAttributeValue<AliasedValue>("settings.workdaystarttime")?.Value.ToString(),
                                                     userdata.GetAttributeValue<AliasedValue>("settings.workdaystoptime")?.Value.ToString(),
-                                                    userdata.FormattedValues.GetItem("settings.issendasallowed")?.ToString(),
-                                                    userdata.FormattedValues.GetItem("settings.incomingemailfilteringmethod")?.ToString(),
-                                                    userdata.FormattedValues.GetItem("settings.autocreatecontactonpromote")?.ToString(),
-                                                    userdata.FormattedValues.GetItem("settings.advancedfindstartupmode")?.ToString(),
-                                                    userdata.FormattedValues.GetItem("settings.getstartedpanecontentenabled")?.ToString(),
-                                                    userdata.FormattedValues.GetItem("settings.reportscripterrors")?.ToString()
+                                                    userdata.FormattedValues.GetItem("settings.issendasallowed"),
+                                                    userdata.FormattedValues.GetItem("settings.incomingemailfilteringmethod"),
+                                                    userdata.FormattedValues.GetItem("settings.autocreatecontactonpromote"),
+                                                    userdata.FormattedValues.GetItem("settings.advancedfindstartupmode"),
+                                                    userdata.FormattedValues.GetItem("settings.getstartedpanecontentenabled"),
+                                                    userdata.FormattedValues.GetItem("settings.reportscripterrors")
                             ));
                     }
                     FilterUserGrid();
                 }
                 catch (Exception ex)
                 {
-                    textBlock1.Text = ex.Message.ToString();
+                    textBlock1.Text = ex.Message;
                 }
 
             });
@@ -429,7 +429,7 @@ namespace CRM2011UserSettings
             }
             catch(Exception ex)
             {
-                textBlock1.Text = ex.Message.ToString();
+                textBlock1.Text = ex.Message;
             }
         }
 
@@ -673,7 +673,7 @@ namespace CRM2011UserSettings
                 }
                 catch (Exception ex)
                 {
-                    textBlock1.Text = ex.Message.ToString();
+                    textBlock1.Text = ex.Message;
                 }
 
             });
