@@ -95,13 +95,12 @@ namespace CRM2011UserSettings
 
         private static ScriptObject GetContext()
         {
-            ScriptObject global = (ScriptObject)((ScriptObject)HtmlPage.Window).GetProperty("Xrm");
-            if (null == global)
+            ScriptObject xrm = (ScriptObject)HtmlPage.Window.GetProperty("Xrm");
+            if (null == xrm)
             {
                 try
                 {
-                    ScriptObject context = (ScriptObject)((ScriptObject)HtmlPage.Window).Invoke("GetGlobalContext");
-                    return context;
+                    return (ScriptObject)HtmlPage.Window.Invoke("GetGlobalContext");
                 }
                 catch (InvalidOperationException)
                 {
@@ -109,18 +108,18 @@ namespace CRM2011UserSettings
                 }
             }
 
-            ScriptObject page = (ScriptObject)global.GetProperty("Page");
+            ScriptObject page = (ScriptObject)xrm.GetProperty("Page");
             if (null == page)
             {
                 throw new InvalidOperationException("Property \"Xrm.Page\" is null");
             }
 
-            ScriptObject context1 = (ScriptObject)page.GetProperty("context");
-            if (null == context1)
+            ScriptObject context = (ScriptObject)page.GetProperty("context");
+            if (null == context)
             {
                 throw new InvalidOperationException("Property \"Xrm.Page.context\" is null");
             }
-            return context1;
+            return context;
         }
 
         public static string getDescription(string value)
