@@ -438,10 +438,10 @@ namespace CRM2011UserSettings
             try
             {
                 string rt="";
-                var chunks = from tzs in timezones
-                             where tzs.Code == sTZ
-                             select tzs;
-                foreach (var result in chunks)
+                var matches = from tzs in timezones
+                              where tzs.Code == sTZ
+                              select tzs;
+                foreach (var result in matches)
                 {
                      rt = result.Description;
                      break;
@@ -689,18 +689,18 @@ namespace CRM2011UserSettings
 
             if (sSearch =="All")
             {
-                var chunks = from f in OriginalUserList
-                             orderby f.Fullname ascending
-                             select f;
-                FilteredUserList = chunks.ToList();
+                var users = from f in OriginalUserList
+                            orderby f.Fullname ascending
+                            select f;
+                FilteredUserList = users.ToList();
             }
             else
             {
-                var chunks = from f in OriginalUserList
-                             where f.BusinessUnit.ToUpper().Contains(sSearch.ToUpper())
-                             orderby f.Fullname ascending
-                             select f;
-                FilteredUserList = chunks.ToList();
+                var users = from f in OriginalUserList
+                            where f.BusinessUnit.ToUpper().Contains(sSearch.ToUpper())
+                            orderby f.Fullname ascending
+                            select f;
+                FilteredUserList = users.ToList();
             }
             dataGrid1.ItemsSource = FilteredUserList;
             if ( cmbBU.Items.Count() <1)
@@ -711,14 +711,12 @@ namespace CRM2011UserSettings
 
         private void DistinctBU()
         {
-            List<string> c = new List<string>();
-            var chunks = from f in OriginalUserList
-                         orderby f.BusinessUnit ascending
-                         select f.BusinessUnit;
-            var chunks1 = chunks.Distinct();
-            c = chunks1.ToList();
-            c.Add("All");
-            cmbBU.ItemsSource = c;
+            var businessunits = from f in OriginalUserList
+                                orderby f.BusinessUnit ascending
+                                select f.BusinessUnit;
+            List<string> bulist = businessunits.Distinct().ToList();
+            bulist.Add("All");
+            cmbBU.ItemsSource = bulist;
             cmbBU.SelectedValue = "All";
         }
 
